@@ -35,7 +35,7 @@ foreach (var arg in args)
     }
     catch (Exception)
     {
-        Console.Error.WriteLine($"can't read {arg}; keys: {string.Join(", ", oi.config.Keys)} (true or false; Color: r,g,b), fog=r,g,b, black=r,g,b, darkness=x");
+        Console.Error.WriteLine($"can't read {arg}; keys: {string.Join(", ", oi.config.Keys)}, fog, black, darkness");
         return 1;
     }
 }
