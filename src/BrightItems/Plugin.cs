@@ -28,7 +28,7 @@ namespace BrightItems
             MachineConnector.SetRegisteredOI("brightitems", new Options());
             
         }
-        private void LeechGraphics_DrawSprites(On.LeechGraphics.orig_DrawSprites orig, LeechGraphics self, RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, float timeStacker, UnityEngine.Vector2 camPos)
+        private void LeechGraphics_DrawSprites(On.LeechGraphics.orig_DrawSprites orig, LeechGraphics self, RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, float timeStacker, Vector2 camPos)
         {
             // Runs after the original every frame, so these colors overwrite whatever the game set
             // for sprite 0.
@@ -122,15 +122,13 @@ namespace BrightItems
         {
             // The fog color is first pushed 70% toward white, then darkened by room darkness:
             // darkness 0.5 with glow on blends 0.4 toward black.
-            Color actualColor = Color.Lerp(Color.Lerp(palette.fogColor, Color.white, 0.7f), palette.blackColor,
+            return Color.Lerp(Color.Lerp(palette.fogColor, Color.white, 0.7f), palette.blackColor,
                 Mathf.Lerp(0f, DarknessValue(), rCam.PaletteDarkness()));
-            return actualColor;
         }
         public Color BrightColor(RoomCamera rCam, RoomPalette palette)
         {
-            Color actualColor = Color.Lerp(Options.Color.Value, palette.blackColor,
+            return Color.Lerp(Options.Color.Value, palette.blackColor,
                 Mathf.Lerp(0f, DarknessValue(), rCam.PaletteDarkness()));
-            return actualColor;
         }
         
 
