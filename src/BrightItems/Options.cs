@@ -43,31 +43,31 @@ namespace BrightItems
 
             // Vertical offset from the top of the 600-unit page: 600 - 200 - 6 puts the color
             // picker at y = 394, below the checkboxes.
-            int bLabelPlacement = 200;
-            var optionsLabelBrighterLeeches = new OpCheckBox(BrighterLeeches, new Vector2(180f, 500f))
+            int colorPickerOffset = 200;
+            var optionsCheckBoxBrighterLeeches = new OpCheckBox(BrighterLeeches, new Vector2(180f, 500f))
             {description = "Makes leeches more vibrant, so they're easier to see on slugcat"};
             // Each label sits 30 units right of and 3 units above its checkbox so the text lines
             // up with the box.
             var optionsLabelBrighterLeechesText = new OpLabel(new Vector2(210f, 503f), new Vector2(0f, 0f), "Brighter Leeches" ,
                 FLabelAlignment.Left, false);
             
-            var optionsLabelDynamicColor = new OpCheckBox(DynamicColor, new Vector2(180f, 470f))
+            var optionsCheckBoxDynamicColor = new OpCheckBox(DynamicColor, new Vector2(180f, 470f))
             {description = "Makes item color change based on room's fog color. Overrides custom coloring"};
             var optionsLabelDynamicColorText = new OpLabel(new Vector2(210f, 473f), new Vector2(0f, 0f), "Dynamic Coloring",
                 FLabelAlignment.Left, false);
 
-            var optionsLabelPureDarkness = new OpCheckBox(PureDarkness, new Vector2(180f, 440f))
+            var optionsCheckBoxPureDarkness = new OpCheckBox(PureDarkness, new Vector2(180f, 440f))
                 { description = "Items in pure darkness glow dimly. Compatible with Dynamic and custom coloring" };
             var optionsLabelPureDarknessText = new OpLabel(new Vector2(210f, 443f), new Vector2(0f, 0f), "Item Glow",
                 FLabelAlignment.Left, false);
 
-            var optionsLabelItemColor = new OpColorPicker(Color, new Vector2(20f, 600 - bLabelPlacement - 6))
+            var optionsColorPickerItemColor = new OpColorPicker(Color, new Vector2(20f, 600 - colorPickerOffset - 6))
                 { description = "Sets item color. Does not work if Dynamic Coloring is enabled" };
             
             // Controls not passed here are never shown.
-            Tabs[0].AddItems(optionsLabelTitle, optionsLabelVersion, optionsLabelChangeLog, optionsLabelBrighterLeeches,
-                optionsLabelBrighterLeechesText, optionsLabelDynamicColor, optionsLabelDynamicColorText,
-                optionsLabelPureDarkness, optionsLabelPureDarknessText, optionsLabelItemColor);
+            Tabs[0].AddItems(optionsLabelTitle, optionsLabelVersion, optionsLabelChangeLog, optionsCheckBoxBrighterLeeches,
+                optionsLabelBrighterLeechesText, optionsCheckBoxDynamicColor, optionsLabelDynamicColorText,
+                optionsCheckBoxPureDarkness, optionsLabelPureDarknessText, optionsColorPickerItemColor);
         }
     }
 }
